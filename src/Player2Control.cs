@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class Player2Control : MonoBehaviour {
+	
+	private Vector2 max_pos;	
+	private Vector2 min_pos;	
+    private float middleLine_x;
+
+	void Start () {
+		max_pos = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0));
+		min_pos = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, 0, 0));
+        middleLine_x = min_pos.x + 0.5f;
+ 
+        max_pos.x = max_pos.x - 0.3f;
+        min_pos.x = min_pos.x + 1.9f;
+	}
+	
+	// Update is called once per frame
+	void FixedUpdate () {
+		if (Input.touchCount == 0)
+        {
+            rigidbody2D.velocity = Vector2.zero;
+        }
+		else
+		{
+			for (int i = 0; i < Input.touchCount; ++i)
+			{
+				Touch touch = Input.GetTouch(i);
+				Vector2 touchPos = Camera.main.ScreenToWorldPoint(touch.position);
+				if (touchPos.x > middleLine_x)
+				{
+					if (touchPos.x > max_pos.x)
+					{
+						touchPos.x = max_pos.x;
+                        rigidbody2D.velocity = Vector2.zero;
+					}
+					else if (touchPos.x < min_pos.x)
+					{
+						touchPos.x = min_pos.x;
+                        rigidbody2D.velocity = Vector2.zero;
+					}
+                    Vector2 direction = touchPos - (Vector2)transform.position - new Vector2(1,0);
+					rigidbody2D.velocity = direction * 50;
+				}
+                else rigidbody2D.velocity = Vector2.zero;
+			}
+		}
+	}
+}
