@@ -42,6 +42,7 @@ namespace UnityEngine
 			scene = name;
 			scenes[name]();
 			Console.WriteLine("load " + name);
+			StartAll();
 		}
 
 		// one frame of 1/60 s with this frame's key and touches
@@ -53,12 +54,7 @@ namespace UnityEngine
 			Engine.touches = touches;
 			frame++;
 			time += Time.timeScale / 60.0;
-			foreach (Component c in Live())
-				if (!c.started)
-				{
-					c.started = true;
-					Send(c, "Start");
-				}
+			StartAll();
 			for (fixedTime += Time.timeScale / 60.0; fixedTime >= 0.02; fixedTime -= 0.02)
 			{
 				Broadcast("FixedUpdate");
@@ -94,6 +90,16 @@ namespace UnityEngine
 			MethodInfo method = c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (method != null && c)
 				method.Invoke(c, BindingFlags.DoNotWrapExceptions, null, args, null);
+		}
+
+		static void StartAll()
+		{
+			foreach (Component c in Live())
+				if (!c.started)
+				{
+					c.started = true;
+					Send(c, "Start");
+				}
 		}
 
 		static List<Component> Live()
