@@ -196,7 +196,7 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		// the size of what it draws, set by the scene
-		public Vector3 size = new Vector3(1, 1, 0);
+		public Vector3 size;
 		public int sortingOrder;
 
 		public Bounds bounds { get { return new Bounds { center = transform.position, size = size }; } }
