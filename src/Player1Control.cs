@@ -36,6 +36,7 @@ public class Player1Control : MonoBehaviour {
         }
 		else
 		{
+			rigidbody2D.velocity = Vector2.zero;
 			for (int i = 0; i < Input.touchCount; ++i)
 			{
 				Touch touch = Input.GetTouch(i);

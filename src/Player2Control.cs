@@ -23,6 +23,7 @@ public class Player2Control : MonoBehaviour {
         }
 		else
 		{
+			rigidbody2D.velocity = Vector2.zero;
 			for (int i = 0; i < Input.touchCount; ++i)
 			{
 				Touch touch = Input.GetTouch(i);
@@ -42,7 +43,6 @@ public class Player2Control : MonoBehaviour {
                     Vector2 direction = touchPos - (Vector2)transform.position - new Vector2(1,0);
 					rigidbody2D.velocity = direction * 50;
 				}
-                else rigidbody2D.velocity = Vector2.zero;
 			}
 		}
 	}

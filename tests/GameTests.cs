@@ -172,6 +172,12 @@ public class GameTests
 		AssertAt(-0.9f, 0, "player");
 		Play("hold 3 700 100");
 		AssertAt(-0.9f, 0, "player");
+
+		// lifted while the paddle still moves, with a finger left on the other half: it stops
+		Play("hold 1 100 240", "hold 1 200 240");
+		Vector3 lifted = GameObject.Find("player").transform.position;
+		Play("hold 10 700 240");
+		Assert.Equal(lifted, GameObject.Find("player").transform.position);
 	}
 
 	[Fact]
@@ -184,6 +190,11 @@ public class GameTests
 
 		Play("wait 0.5", "move puck -3 2 0 0", "wait 2");
 		AssertAt(6.67f, 2, "computer");
+
+		// the puck behind the paddle: it rises to the puck's side
+		Engine.Load("Level01");
+		Play("move computer 6.67 -3", "move puck 8 -1 0 0", "wait 0.3");
+		AssertAt(7.27f, -1.87f, "computer");
 	}
 
 	[Fact]
@@ -209,6 +220,16 @@ public class GameTests
 		Play("tap TwoPlayer", "hold 3 100 240 700 240");
 		AssertAt(-5.25f, 0, "player1");
 		AssertAt(5.25f, 0, "player2");
+
+		// one player lifts a moving paddle while the other holds: it stops
+		Play("hold 1 150 240 650 240", "hold 1 100 240 700 240");
+		Vector3 lifted = GameObject.Find("player1").transform.position;
+		Play("hold 10 700 240");
+		Assert.Equal(lifted, GameObject.Find("player1").transform.position);
+		Play("hold 1 150 240 650 240", "hold 1 100 240 700 240");
+		lifted = GameObject.Find("player2").transform.position;
+		Play("hold 10 100 240");
+		Assert.Equal(lifted, GameObject.Find("player2").transform.position);
 
 		Play("wait 1.5", "move puck 9.5 0", "wait 2.5", "move puck -9.5 0", "wait 2.5");
 		Assert.Equal("1", Text("R1"));

@@ -78,7 +78,7 @@ public class CompControl:MonoBehaviour
 
 						Direction = new Vector2(puck.transform.position.x, shiftY) -
 						            (Vector2) transform.position;
-						Direction.y = shiftY;
+						Direction.y = shiftY - transform.position.y;
 						rigidbody2D.velocity = Direction * speed;
 					}
 				}

@@ -63,6 +63,8 @@ public class TwoPlayersControl : MonoBehaviour {
 		}
 		else
 		{
+			player1.rigidbody2D.velocity=Vector2.zero;
+			player2.rigidbody2D.velocity=Vector2.zero;
 			for(int i=0;i<Input.touchCount;i++)
 			{
 				
