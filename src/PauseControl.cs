@@ -23,7 +23,7 @@ public class PauseControl : MonoBehaviour {
     void Start() {
         GameObject tmp = GameObject.Find("GameMusic");
         Destroy(tmp);
-        ((AdvertisementManager)GameObject.Find("AdvertisementManager").GetComponent(typeof(AdvertisementManager))).HideAds();
+        GameObject.Find("AdvertisementManager").GetComponent<AdvertisementManager>().HideAds();
 
         if (PlayerPrefs.GetInt("GameType") == 0)
         {
@@ -217,7 +217,7 @@ public class PauseControl : MonoBehaviour {
                     GameObject GameSession = (GameObject)Instantiate(GameMusic, new Vector3(0, 0, 0), Quaternion.identity);
                     GameSession.name = "GameMusic";
 
-                    ((AdvertisementManager)GameObject.Find("AdvertisementManager").GetComponent(typeof(AdvertisementManager))).ShowAds();
+                    GameObject.Find("AdvertisementManager").GetComponent<AdvertisementManager>().ShowAds();
 
                     if (GameType == 1) Application.LoadLevel("Levels"); else Application.LoadLevel("MainMenu");
                 }

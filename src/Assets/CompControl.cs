@@ -60,7 +60,7 @@ public class CompControl:MonoBehaviour
 					if (puck.transform.position.x < normPosX)
 					{
 						//движение к шайбе по Х
-						Direction = (Vector2)(puck.transform.position - transform.position);
+						Direction = puck.transform.position - transform.position;
 						rigidbody2D.velocity = Direction * speed * 1.5f;
 					}
 					else

@@ -233,7 +233,7 @@ public class GameMenu:MonoBehaviour
 
 					if (Input.GetTouch(0).phase == TouchPhase.Ended)
 					{
-						((AdvertisementManager)GameObject.Find("AdvertisementManager").GetComponent(typeof(AdvertisementManager))).DisableAds();
+						GameObject.Find("AdvertisementManager").GetComponent<AdvertisementManager>().DisableAds();
 						Application.Quit();
 					}
 				}
@@ -314,7 +314,7 @@ public class GameMenu:MonoBehaviour
 					{
 						audio.clip = YesNoSound;
 						audio.Play();
-						((AdvertisementManager)GameObject.Find("AdvertisementManager").GetComponent(typeof(AdvertisementManager))).DisableAds();
+						GameObject.Find("AdvertisementManager").GetComponent<AdvertisementManager>().DisableAds();
 						Application.Quit();
 					}
 

@@ -61,7 +61,7 @@ public class GoalControl:MonoBehaviour
 		StartCoroutine(PuckInit());
 	}
 
-	public new virtual void  Update()
+	public virtual void  Update()
 	{
 		if (puck.transform.position.x >= max_pos.x || puck.transform.position.x <= min_pos.x)
 		{
@@ -84,8 +84,8 @@ public class GoalControl:MonoBehaviour
 		//движение к цели игрока
 		if (puck.transform.position.x >= max_pos.x)
 		{
-			((GoalResult)GoalEffects.GetComponent(typeof(GoalResult))).incrementP1Goals();
-			StartCoroutine(((GoalResult)GoalEffects.GetComponent(typeof(GoalResult))).anim());
+			GoalEffects.GetComponent<GoalResult>().incrementP1Goals();
+			StartCoroutine(GoalEffects.GetComponent<GoalResult>().anim());
 			p1_goal++;
 			yield return new WaitForSeconds(2);
 			if (p1_goal == max_goal)
@@ -105,8 +105,8 @@ public class GoalControl:MonoBehaviour
 		//движение к цели компьютера
 		if (puck.transform.position.x <= min_pos.x)
 		{
-			((GoalResult)GoalEffects.GetComponent(typeof(GoalResult))).incrementP2Goals();
-			StartCoroutine(((GoalResult)GoalEffects.GetComponent(typeof(GoalResult))).anim());
+			GoalEffects.GetComponent<GoalResult>().incrementP2Goals();
+			StartCoroutine(GoalEffects.GetComponent<GoalResult>().anim());
 			p2_goal++;
 			yield return new WaitForSeconds(2);
 			if (p2_goal == max_goal)

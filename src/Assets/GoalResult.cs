@@ -39,15 +39,13 @@ public class GoalResult:MonoBehaviour
 		W = Screen.width;
 		R = H / 8f;
 		while (R1.GetScreenRect().height < R)
-			R1.fontSize = (int) (FSize += 1);
-		;
+			R1.fontSize = ++FSize;
 		R2.fontSize = FSize;
 
 		//координаты для анимации. Очко прилетает назад
 		R1XPos = Camera.main.ScreenToWorldPoint(new Vector3(R1.pixelOffset.x, 0, 0)).x;
 		R2XPos = Camera.main.ScreenToWorldPoint(new Vector3(R2.pixelOffset.x, 0, 0)).x;
 		ScrWidth = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x;
-		float ScrHeight = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0)).y;
 
 		//Сразу прячем
 		P1Goast.transform.position = new Vector3(2 * ScrWidth, 0, 0);
@@ -63,21 +61,21 @@ public class GoalResult:MonoBehaviour
 
 	//увеличение показаний очков по игрокам
 
-	public new virtual void  incrementP1Goals()
+	public virtual void  incrementP1Goals()
 	{
 		int a = int.Parse(R1.text);
 		R1.text = (++a).ToString();
 		playerID = 1;
 	}
 
-	public new virtual void  incrementP2Goals()
+	public virtual void  incrementP2Goals()
 	{
 		int a = int.Parse(R2.text);
 		R2.text = (++a).ToString();
 		playerID = 2;
 	}
 
-	public new virtual IEnumerator  anim()
+	public virtual IEnumerator  anim()
 	{
 		R1.pixelOffset = new Vector2(W * 0.3f, -2 * H);
 		R2.pixelOffset = new Vector2(W * 0.7f, -2 * H);
@@ -129,8 +127,6 @@ public class GoalResult:MonoBehaviour
 		//показываем очки первоначальным шрифтом - надпись дольше держаться не будет
 		R1.fontSize = FSize;
 		R2.fontSize = FSize;
-
-		var shift = Mathf.Max(R1.GetScreenRect().width, R2.GetScreenRect().width);
 
 		//возвращаем в начальное положение
 		R1.pixelOffset = new Vector2(W / 2f - W / 20f, R * 0.75f);

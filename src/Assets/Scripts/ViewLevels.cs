@@ -8,8 +8,6 @@ public GUITexture Finshed;
 public GUITexture Current;
 public GUITexture Locked;
 GUITexture currentIcon;
-object ScreenWidth;
-object ScreenHight;
 int cols = 8;
 int rows = 3;
 bool isFree = true;

@@ -189,7 +189,6 @@ public virtual void Update ()
 				isFree = false;
 				StartCoroutine(anim(Play));
 				int tempCurLev = PlayerPrefs.GetInt("CurrentLevel");
-				int maxLev = PlayerPrefs.GetInt("maxLevel");
 				if(tempCurLev < 24 )PlayerPrefs.SetInt("CurrentLevel",tempCurLev = tempCurLev+1);
 				Application.LoadLevel("Level01");}
 			}
