@@ -214,8 +214,8 @@ public class PauseControl : MonoBehaviour {
                     audio.clip = ClickSound;
                     audio.Play();
 
-                    GameObject GameSession = (GameObject)Instantiate(GameMusic, new Vector3(0, 0, 0), Quaternion.identity);
-                    GameSession.name = "GameMusic";
+                    GameObject music = (GameObject)Instantiate(GameMusic, new Vector3(0, 0, 0), Quaternion.identity);
+                    music.name = "GameMusic";
 
                     GameObject.Find("AdvertisementManager").GetComponent<AdvertisementManager>().ShowAds();
 

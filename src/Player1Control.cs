@@ -16,14 +16,14 @@ public class Player1Control : MonoBehaviour {
         middleLine1_x = max_pos.x - 0.5f;
           
         float newX = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 10f, 0, 0)).x;
-        Vector3 tmp3 = transform.position;
-        tmp3.x = newX;
-        transform.position = tmp3;
+        Vector3 pos = transform.position;
+        pos.x = newX;
+        transform.position = pos;
 
         float newY = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height / 2f, 0)).y;
-        tmp3 = transform.position;
-        tmp3.y = newY;
-        transform.position = tmp3;
+        pos = transform.position;
+        pos.y = newY;
+        transform.position = pos;
         
         max_pos.x = max_pos.x - 1.9f;
 	}

@@ -24,9 +24,9 @@ public class PuckControl : MonoBehaviour {
             this.audio.Play();
 
             float ny = (rigidbody2D.velocity.y / 2) + (collInfo.collider.rigidbody2D.velocity.y / 3);
-            Vector2 tmp2 = rigidbody2D.velocity;
-            tmp2.y = ny;
-            rigidbody2D.velocity = tmp2;
+            Vector2 velocity = rigidbody2D.velocity;
+            velocity.y = ny;
+            rigidbody2D.velocity = velocity;
         }
         else if (collInfo.collider.tag == "Wall")
         {

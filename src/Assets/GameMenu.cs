@@ -19,7 +19,7 @@ public class GameMenu:MonoBehaviour
 	public AudioClip ClickSound;
 	public AudioClip YesNoSound;
 
-	private bool isQuiteMode;
+	private bool isQuitMode;
 
 	public virtual void  Start()
 	{
@@ -151,14 +151,14 @@ public class GameMenu:MonoBehaviour
 		pInset.y = yPos;
 		QuiteBG.pixelInset = pInset;
 		isFree = true;
-		isQuiteMode = false;
+		isQuitMode = false;
 	
 	
 	}
 
-	public virtual void  DisplayQuiteMenu()
+	public virtual void  DisplayQuitMenu()
 	{
-		isQuiteMode = true;
+		isQuitMode = true;
 		float newPosX = Screen.width / 8f;
 		float newPosY = Screen.height / 2f;
 		Rect pInset = QuiteMessage.pixelInset;
@@ -181,7 +181,7 @@ public class GameMenu:MonoBehaviour
 
 	}
 
-	public virtual void  HideQuiteMenu()
+	public virtual void  HideQuitMenu()
 	{
 		float newPosY = -2 * QuiteMessage.pixelInset.height;
 		Rect pInset = QuiteMessage.pixelInset;
@@ -201,7 +201,7 @@ public class GameMenu:MonoBehaviour
 		pInset = QuiteBG.pixelInset;
 		pInset.y = newPosY;
 		QuiteBG.pixelInset = pInset;
-		isQuiteMode = false;
+		isQuitMode = false;
 	}
 
 
@@ -210,7 +210,7 @@ public class GameMenu:MonoBehaviour
 	{
 		if (Input.GetKey(KeyCode.Escape))
 		{
-			DisplayQuiteMenu();
+			DisplayQuitMenu();
 		}
 
 
@@ -218,7 +218,7 @@ public class GameMenu:MonoBehaviour
 		if (Input.touchCount > 0)
 		{
 
-			if (!isQuiteMode)
+			if (!isQuitMode)
 			{
 
 				if (Quite.HitTest(Input.GetTouch(0).position))
@@ -323,7 +323,7 @@ public class GameMenu:MonoBehaviour
 					{
 						audio.clip = YesNoSound;
 						audio.Play();
-						HideQuiteMenu();
+						HideQuitMenu();
 					}
 			}
 		}

@@ -14,25 +14,25 @@ bool isFree = true;
 
 public virtual void Start ()
 	{int width = Screen.width/(cols+1);
-	int hight = Screen.height/(rows+2);
-	int sizeOfBtn = Mathf.Min(width,hight);
+	int height = Screen.height/(rows+2);
+	int sizeOfBtn = Mathf.Min(width,height);
 	Rect inset = Finshed.pixelInset;
 	inset.width = sizeOfBtn;
 	inset.height = sizeOfBtn;
 	inset.x = width*(-10);
-	inset.y = hight*(-10);
+	inset.y = height*(-10);
 	Finshed.pixelInset = inset;
 	inset = Current.pixelInset;
 	inset.width = sizeOfBtn;
 	inset.height = sizeOfBtn;
 	inset.x = width*(-10);
-	inset.y = hight*(-10);
+	inset.y = height*(-10);
 	Current.pixelInset = inset;
 	inset = Locked.pixelInset;
 	inset.width = sizeOfBtn;
 	inset.height = sizeOfBtn;
 	inset.x = width*(-10);
-	inset.y = hight*(-10);
+	inset.y = height*(-10);
 	Locked.pixelInset = inset;
 	int maxLevel = 0;
  	if(PlayerPrefs.GetInt("maxLevel") == 0)
