@@ -53,7 +53,7 @@ public class Player1Control : MonoBehaviour {
 						touchPos.x = min_pos.x;
                         rigidbody2D.velocity = Vector2.zero;
 					}
-                    Vector2 direction = touchPos - (Vector2)transform.position + new Vector2(1,0);
+                    Vector2 direction = touchPos - (Vector2)transform.position + Vector2.right;
 					rigidbody2D.velocity = direction * 50;
 				}
 			}
