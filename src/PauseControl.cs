@@ -21,8 +21,7 @@ public class PauseControl : MonoBehaviour {
     public bool isPauseMode;
 
     void Start() {
-        GameObject tmp = GameObject.Find("GameMusic");
-        Destroy(tmp);
+        Destroy(GameObject.Find("GameMusic"));
         GameObject.Find("AdvertisementManager").GetComponent<AdvertisementManager>().HideAds();
 
         if (PlayerPrefs.GetInt("GameType") == 0)

@@ -9,45 +9,37 @@ public class RulesControl : MonoBehaviour {
 	public void Start () {
 		
 		float buttonheight=Screen.height/14f;
-		float panelheight=buttonheight*9;
 		
 		Rect r=RulesText.pixelInset;
-		r.height=panelheight;
+		r.height=buttonheight*9;
 		RulesText.pixelInset = r;
 		
-		int width=Screen.width;
 		r=RulesText.pixelInset;
-		r.width=width;
+		r.width=Screen.width;
 		RulesText.pixelInset = r;
 		
-		int x=0;
 		r=RulesText.pixelInset;
-		r.x=x;
+		r.x=0;
 		RulesText.pixelInset = r;
 		
-		float y=Screen.height-9*(buttonheight);
 		r=RulesText.pixelInset;
-		r.y=y;
+		r.y=Screen.height-9*(buttonheight);
 		RulesText.pixelInset = r;
 		
-		float height=2*buttonheight;
 		r=backBtn.pixelInset;
-		r.height=height;
+		r.height=2*buttonheight;
 		backBtn.pixelInset = r;
 		
-		float width1=buttonheight*8;
 		r=backBtn.pixelInset;
-		r.width=width1;
+		r.width=buttonheight*8;
 		backBtn.pixelInset = r;
 		
-		float x1=Screen.width/2f-4*buttonheight;
 		r=backBtn.pixelInset;
-		r.x=x1;
+		r.x=Screen.width/2f-4*buttonheight;
 		backBtn.pixelInset = r;
 		
-		float y1=Screen.height-11*buttonheight;
 		r=backBtn.pixelInset;
-		r.y=y1;
+		r.y=Screen.height-11*buttonheight;
 		backBtn.pixelInset = r;
 	
 	}

@@ -33,8 +33,7 @@ public class SelectLevel : MonoBehaviour {
 	{
 		audio.Play();
 		Vector3 v=transform.position;
-		int z=1;
-		v.z=z;
+		v.z=1;
 		transform.position=v;
 					
 		int width=(int)guiTexture.pixelInset.width;

@@ -56,48 +56,38 @@ public class SettingsControl : MonoBehaviour {
 		Text_10.fontSize=fontsize;
 		Text_15.fontSize=fontsize;
 		
-		float y=Screen.height-4*buttonheight;
-
 		Vector2 v=Music_Text.pixelOffset;
-		v.y=y;
+		v.y=Screen.height-4*buttonheight;
 		Music_Text.pixelOffset=v;
 		
-		float x=4*buttonwidth;
 		v=Music_Text.pixelOffset;
-		v.x=x;
+		v.x=4*buttonwidth;
 		Music_Text.pixelOffset=v;
 		
 		// Vibration
 		
-		float y2=Screen.height-4*buttonheight;
 		v=Vibration_Text.pixelOffset;
-		v.y=y2;
+		v.y=Screen.height-4*buttonheight;
 		Vibration_Text.pixelOffset=v;
 		
-		float x2=8*buttonwidth;
 		v=Vibration_Text.pixelOffset;
-		v.x=x2;
+		v.x=8*buttonwidth;
 		Vibration_Text.pixelOffset=v;
-		
-		float width1=2*buttonheight;
 		
 		Rect r=Music_Btn.pixelInset;
-		r.width=width1;
+		r.width=2*buttonheight;
 		Music_Btn.pixelInset=r;
 		
-		float heg1=2*buttonheight;
 		r=Music_Btn.pixelInset;
-		r.height=heg1;
+		r.height=2*buttonheight;
 		Music_Btn.pixelInset=r;
 		
-		float x1=4*buttonwidth-buttonheight;
 		r=Music_Btn.pixelInset;
-		r.x=x1;
+		r.x=4*buttonwidth-buttonheight;
 		Music_Btn.pixelInset=r;
 		
-		float y1=Screen.height-3*buttonheight;
 		r=Music_Btn.pixelInset;
-		r.y=y1;
+		r.y=Screen.height-3*buttonheight;
 		Music_Btn.pixelInset=r;
 		
 		if(AudioListener.volume==0)
@@ -107,25 +97,20 @@ public class SettingsControl : MonoBehaviour {
 		
 		// Vibration
 		
-		float width2=2*buttonheight;
 		r=Vibration_Btn.pixelInset;
-		r.width=width2;
+		r.width=2*buttonheight;
 		Vibration_Btn.pixelInset=r;
 		
-		float heg2=2*buttonheight;
 		r=Vibration_Btn.pixelInset;
-		r.height=heg2;
+		r.height=2*buttonheight;
 		Vibration_Btn.pixelInset=r;
 		
-		float x3=8*buttonwidth-buttonheight;
 		r=Vibration_Btn.pixelInset;
-		r.x=x3;
+		r.x=8*buttonwidth-buttonheight;
 		Vibration_Btn.pixelInset=r;
 		
-		float y3=Screen.height-3*buttonheight;
-		
 		r=Vibration_Btn.pixelInset;
-		r.y=y3;
+		r.y=Screen.height-3*buttonheight;
 		Vibration_Btn.pixelInset=r;
 		
 		if(VibrationManager.GetIsActive())
@@ -133,74 +118,60 @@ public class SettingsControl : MonoBehaviour {
 		else
 			Vibration_Btn.texture=Vibration_OF;
 		
-		float x4=6*buttonwidth;
 		v=WSC_Text.pixelOffset;
-		v.x=x4;
+		v.x=6*buttonwidth;
 		WSC_Text.pixelOffset=v;
 		
-		float y4=Screen.height-5.5f*buttonheight;
 		v=WSC_Text.pixelOffset;
-		v.y=y4;
+		v.y=Screen.height-5.5f*buttonheight;
 		WSC_Text.pixelOffset=v;
 		
-		float width3=1.2f*buttonheight;
 		r=Radio5.pixelInset;
-		r.width=width3;
+		r.width=1.2f*buttonheight;
 		Radio5.pixelInset=r;
 		
-		float heg3=1.2f*buttonheight;
 		r=Radio5.pixelInset;
-		r.height=heg3;
+		r.height=1.2f*buttonheight;
 		Radio5.pixelInset=r;
 		
-		float x5=3*buttonwidth-0.6f*buttonheight;
 		r=Radio5.pixelInset;
-		r.x=x5;
+		r.x=3*buttonwidth-0.6f*buttonheight;
 		Radio5.pixelInset=r;
 		
-		float y5=Screen.height-7.5f*buttonheight;
 		r=Radio5.pixelInset;
-		r.y=y5;
+		r.y=Screen.height-7.5f*buttonheight;
 		Radio5.pixelInset=r;
 		
-		float width4=1.2f*buttonheight;
 		r=Radio10.pixelInset;
-		r.width=width4;
+		r.width=1.2f*buttonheight;
 		Radio10.pixelInset=r;
 		
-		float heg4=1.2f*buttonheight;
 		r=Radio10.pixelInset;
-		r.height=heg4;
+		r.height=1.2f*buttonheight;
 		Radio10.pixelInset=r;
 		
-		float x6=6*buttonwidth-0.6f*buttonheight;
 		r=Radio10.pixelInset;
-		r.x=x6;
+		r.x=6*buttonwidth-0.6f*buttonheight;
 		Radio10.pixelInset=r;
 		
-		float y6=Screen.height-7.5f*buttonheight;
 		r=Radio10.pixelInset;
-		r.y=y6;
+		r.y=Screen.height-7.5f*buttonheight;
 		Radio10.pixelInset=r;
 		
-		float width5=1.2f*buttonheight;
 		r=Radio15.pixelInset;
-		r.width=width5;
+		r.width=1.2f*buttonheight;
 		Radio15.pixelInset=r;
 		
-		float heg5=1.2f*buttonheight;
 		r=Radio15.pixelInset;
-		r.height=heg5;
+		r.height=1.2f*buttonheight;
 		Radio15.pixelInset=r;
 		
-		float x7=9*buttonwidth-0.6f*buttonheight;
 		r=Radio15.pixelInset;
-		r.x=x7;
+		r.x=9*buttonwidth-0.6f*buttonheight;
 		Radio15.pixelInset=r;
 		
-		float y7=Screen.height-7.5f*buttonheight;
 		r=Radio15.pixelInset;
-		r.y=y7;
+		r.y=Screen.height-7.5f*buttonheight;
 		Radio15.pixelInset=r;
 		
 		if(WinningScore == 5)
@@ -222,56 +193,46 @@ public class SettingsControl : MonoBehaviour {
 		   Radio15.texture=Selected;
 		}
 		
-		float x8=3*buttonwidth+buttonheight;
 		v=Text_5.pixelOffset;
-		v.x=x8;
+		v.x=3*buttonwidth+buttonheight;
 		Text_5.pixelOffset=v;
 		
-		float y8=Screen.height-7.5f*buttonheight;
 		v=Text_5.pixelOffset;
-		v.y=y8;
+		v.y=Screen.height-7.5f*buttonheight;
 		Text_5.pixelOffset=v;
 		
-		float x9=6*buttonwidth+buttonheight;
 		v=Text_10.pixelOffset;
-		v.x=x9;
+		v.x=6*buttonwidth+buttonheight;
 		Text_10.pixelOffset=v;
 		
-		float y9=Screen.height-7.5f*buttonheight;
 		v=Text_10.pixelOffset;
-		v.y=y9;
+		v.y=Screen.height-7.5f*buttonheight;
 		Text_10.pixelOffset=v;
 		
-		float x10=9*buttonwidth+buttonheight;
 		v=Text_15.pixelOffset;
-		v.x=x10;
+		v.x=9*buttonwidth+buttonheight;
 		Text_15.pixelOffset=v;
 		
-		float y10=Screen.height-7.5f*buttonheight;
 		v=Text_15.pixelOffset;
-		v.y=y10;
+		v.y=Screen.height-7.5f*buttonheight;
 		Text_15.pixelOffset=v;
 		
 		// Save button
 		
-		float width6=buttonheight*8;
 		r=Save_Btn.pixelInset;
-		r.width=width6;
+		r.width=buttonheight*8;
 		Save_Btn.pixelInset = r;
 		
-		float heg6=2*buttonheight;
 		r=Save_Btn.pixelInset;
-		r.height=heg6;
+		r.height=2*buttonheight;
 		Save_Btn.pixelInset=r;
 		
-		float x11=6*buttonwidth-4*buttonheight;
 		r=Save_Btn.pixelInset;
-		r.x=x11;
+		r.x=6*buttonwidth-4*buttonheight;
 		Save_Btn.pixelInset=r;
 		
-		float y11=Screen.height-11*buttonheight;
 		r=Save_Btn.pixelInset;
-		r.y=y11;
+		r.y=Screen.height-11*buttonheight;
 		Save_Btn.pixelInset=r;
 	}
 	

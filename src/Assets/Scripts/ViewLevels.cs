@@ -71,9 +71,8 @@ public virtual void Start ()
 public virtual System.Collections.IEnumerator anim(GUITexture x)
 	{
 	audio.Play();
-	int z = 1;
 	Vector3 v3 = x.transform.position;
-	v3.z = z;
+	v3.z = 1;
 	x.transform.position = v3;
 	int size = (int)x.guiTexture.pixelInset.width;
 	float sizeRel = size*1.2f;

@@ -208,9 +208,8 @@ public virtual System.Collections.IEnumerator anim(GUITexture btn)
 	audio.clip = ButtonClick;
 	audio.Play();
 	int size = (int)btn.pixelInset.width;
-	int z = 1;
 	Vector3 v3 = btn.transform.position;
-	v3.z = z;
+	v3.z = 1;
 	btn.transform.position = v3;
 	float sizeRel = size*1.4f;
 	Rect tmp = btn.pixelInset;
