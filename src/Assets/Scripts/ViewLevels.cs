@@ -50,7 +50,7 @@ public virtual void Start ()
 				else if(i ==maxLevel ) currentIcon = Current;
 				else currentIcon = Locked;
 				currentIcon = Instantiate(currentIcon) as GUITexture;
-				currentIcon.name = string.Empty + i;
+				currentIcon.name = i.ToString();
 				float x = sizeOfBtn*((cols/-2.0f)+col);
 				Rect iconInset = currentIcon.pixelInset;
 				iconInset.x = x;

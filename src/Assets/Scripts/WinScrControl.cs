@@ -189,7 +189,7 @@ public virtual void Update ()
 				isFree = false;
 				StartCoroutine(anim(Play));
 				int tempCurLev = PlayerPrefs.GetInt("CurrentLevel");
-				if(tempCurLev < 24 )PlayerPrefs.SetInt("CurrentLevel",tempCurLev = tempCurLev+1);
+				if(tempCurLev < 24 )PlayerPrefs.SetInt("CurrentLevel",tempCurLev+1);
 				Application.LoadLevel("Level01");}
 			}
 			else if( Menu.HitTest(currentTouch.position))

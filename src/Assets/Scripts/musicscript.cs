@@ -4,10 +4,6 @@ using UnityEngine;
 public class musicscript : MonoBehaviour 
 {	static private musicscript instance;
 
-public musicscript() {
-
-}
-
 	static public  musicscript GetInstance()
 	{
 	return instance;
